@@ -39,7 +39,8 @@ public abstract class BossController : MonoBehaviour
 	public void Die(int coins, int bossid)
 	{
 		sound_death.Play();
-		controller.AddScore(false, 1);
+		controller.AddScore(false, coins);
+		gcontrol.ShowBoss(coins);
 		controller.gameController.setBossDie();
 		// The count persists in PlayerPrefs across sessions and is incremented before the checks,
 		// so the 50th kill itself qualifies.
