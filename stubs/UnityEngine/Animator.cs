@@ -25,11 +25,6 @@ namespace UnityEngine {
 			states.Add(new State { name = name, length = length, loop = loop, parameter = parameter, events = events });
 		}
 
-		/// <summary>For the host: the state now playing.</summary>
-		public string state {
-			get { return current == null ? null : current.name; }
-		}
-
 		/// <summary>Starts the state from its beginning; an unknown state changes nothing.</summary>
 		public void Play(string stateName) {
 			State s = states.Find(x => x.name == stateName);

@@ -1,40 +1,122 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test loads the scene as the start does, on a fresh engine and empty prefs, and ends by checking
-/// that no engine callback threw.
+/// Each test loads the scene as the start does, on a fresh engine and empty prefs, plays it through the
+/// start's own commands and ends by checking that no engine callback threw.
 /// </summary>
 public abstract class GameTest : IDisposable {
 	protected GameTest() {
+		CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
 	}
 
-	/// <summary>Opens the scene; prefs set before this are what a player's earlier launches kept.</summary>
+	public void Dispose() {
+		Assert.Equal(0, Engine.Errors);
+	}
+
+	/// <summary>Opens the scene; prefs set before this are what earlier launches kept.</summary>
 	protected static GameController Open() {
 		Host.Open();
 		return Camera.main.GetComponent<GameController>();
 	}
 
-	/// <summary>A component on the object of that name, active or not.</summary>
-	protected static T Get<T>(string name) {
+	/// <summary>Quits and launches again with the prefs kept.</summary>
+	protected static GameController Relaunch() {
+		Engine.Quit();
+		Engine.Reset();
+		return Open();
+	}
+
+	/// <summary>Marks every one-time hint as seen, as a player past the first launch has.</summary>
+	protected static void HintsSeen() {
+		foreach (string hint in new[] { "Rabbit", "Emma", "Money", "Life", "Super", "Boss1", "Upgrade" }) {
+			PlayerPrefs.SetInt("isShowedHint" + hint, 1);
+		}
+		PlayerPrefs.SetInt("needHint", 0);
+	}
+
+	/// <summary>A village that survives long rounds: the maxed citizens upgrade keeps the stored lives.</summary>
+	protected static void ManyLives() {
+		PlayerPrefs.SetInt("upgrade_citizens", 11);
+		PlayerPrefs.SetFloat("lifes", 100000);
+	}
+
+	/// <summary>From the menu into a running round, past the goal window.</summary>
+	protected static GameController Play() {
+		HintsSeen();
+		GameController game = Open();
+		Host.Click("PlayButton");
+		Host.Click("AimWindowClose");
+		return game;
+	}
+
+	/// <summary>Grandpa's irons through the tuning panel: every blast kills all on the field.</summary>
+	protected static void Overpower() {
+		Host.Type("slider_damage", "100000");
+		Host.Type("slider_square", "40");
+	}
+
+	/// <summary>Plays the seconds, tapping the field every two of them.</summary>
+	protected static void Fight(float seconds) {
+		for (float t = 0; t < seconds; t += 2) {
+			Host.Tap(1400, 540);
+			Host.Wait(2);
+		}
+	}
+
+	protected static void Shoot(Vector3 world) {
+		Vector3 p = Camera.main.WorldToScreenPoint(world);
+		Host.Tap(p.x, p.y);
+	}
+
+	/// <summary>The object of that name, active or not.</summary>
+	protected static GameObject Obj(string name) {
 		foreach (GameObject go in Engine.Objects()) {
-			if (go.name == name && go.GetComponent<T>() != null) {
-				return go.GetComponent<T>();
+			if (go.name == name) {
+				return go;
 			}
 		}
-		throw new ArgumentException("no " + typeof(T).Name + " on " + name);
+		throw new ArgumentException("no object " + name);
+	}
+
+	protected static T Get<T>(string name) {
+		return Obj(name).GetComponent<T>();
 	}
 
 	protected static string Text(string name) {
 		return Get<UnityEngine.UI.Text>(name).text;
 	}
 
-	public void Dispose() {
-		Assert.Equal(0, Engine.Errors);
+	protected static bool Shown(string name) {
+		return Host.Visible(Obj(name));
+	}
+
+	/// <summary>The live rabbits on the field.</summary>
+	protected static List<RabbitController> Rabbits() {
+		List<RabbitController> rabbits = new List<RabbitController>();
+		foreach (Transform t in Obj("Spawner").transform) {
+			if (t.gameObject.activeSelf && t.GetComponent<RabbitController>().IsAlive()) {
+				rabbits.Add(t.GetComponent<RabbitController>());
+			}
+		}
+		return rabbits;
+	}
+
+	/// <summary>The irons in flight or exploding.</summary>
+	protected static List<IronController> Irons() {
+		List<IronController> irons = new List<IronController>();
+		foreach (Transform t in Obj("Shots").transform) {
+			if (t.gameObject.activeSelf && t.GetComponent<IronController>() != null) {
+				irons.Add(t.GetComponent<IronController>());
+			}
+		}
+		return irons;
 	}
 }

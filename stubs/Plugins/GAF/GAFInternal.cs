@@ -80,11 +80,6 @@ namespace GAFInternal.Core {
 		float frames;
 		bool playing;
 
-		/// <summary>For the host: the frame now shown.</summary>
-		public uint currentFrame {
-			get { return frame; }
-		}
-
 		public void play() {
 			playing = true;
 		}
