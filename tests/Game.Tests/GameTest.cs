@@ -76,6 +76,20 @@ public abstract class GameTest : IDisposable {
 		Host.Tap(p.x, p.y);
 	}
 
+	/// <summary>Puts a pooled rabbit on the field at p, as the spawner launches one.</summary>
+	protected static RabbitController Place(Vector3 p, float health, float speed = 0.017f) {
+		SpawnerController spawner = Get<SpawnerController>("Spawner");
+		foreach (Transform t in spawner.transform) {
+			if (!t.gameObject.activeSelf) {
+				t.gameObject.SetActive(true);
+				t.position = p;
+				t.GetComponent<RabbitController>().Launch(spawner, speed, health, p.y);
+				return t.GetComponent<RabbitController>();
+			}
+		}
+		return null;
+	}
+
 	/// <summary>The object of that name, active or not.</summary>
 	protected static GameObject Obj(string name) {
 		foreach (GameObject go in Engine.Objects()) {

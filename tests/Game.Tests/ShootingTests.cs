@@ -5,20 +5,6 @@ using Xunit;
 
 /// <summary>Grandpa's irons, their blast, Emmy's bullets and the super volley.</summary>
 public class ShootingTests : GameTest {
-	/// <summary>Puts a pooled rabbit on the field at p, as the spawner launches one.</summary>
-	static RabbitController Place(Vector3 p, float health) {
-		SpawnerController spawner = Get<SpawnerController>("Spawner");
-		foreach (Transform t in spawner.transform) {
-			if (!t.gameObject.activeSelf) {
-				t.gameObject.SetActive(true);
-				t.position = p;
-				t.GetComponent<RabbitController>().Launch(spawner, 0.017f, health, p.y);
-				return t.GetComponent<RabbitController>();
-			}
-		}
-		return null;
-	}
-
 	[Fact]
 	public void ATapThrowsAnIronInAnArcThatLandsOnTheTarget() {
 		GameController game = Play();
