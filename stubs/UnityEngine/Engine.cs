@@ -312,8 +312,7 @@ namespace UnityEngine {
 				Repoint(o, map);
 			}
 			GameObject root = (GameObject)map[original];
-			root.transform.Detach();
-			root.transform.localPosition = original.transform.position;
+			root.transform.MakeRoot(original.transform.position);
 			root.name = original.name + "(Clone)";
 			Refresh(root);
 			return root;

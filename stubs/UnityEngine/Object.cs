@@ -67,9 +67,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public GameObject() : this("New Game Object") {
-		}
-
 		public Transform transform {
 			get { return ownTransform; }
 		}
@@ -109,7 +106,7 @@ namespace UnityEngine {
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(Type type) {
+		Component AddComponent(Type type) {
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);
 			Engine.Added(c);
@@ -199,7 +196,7 @@ namespace UnityEngine {
 	public class Transform : Component, IEnumerable {
 		internal List<Transform> children = new List<Transform>();
 		Transform parentTransform;
-		public Vector3 localPosition;
+		Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
 		public Vector3 eulerAngles;
 
@@ -236,8 +233,10 @@ namespace UnityEngine {
 			Engine.Refresh(gameObject);
 		}
 
-		internal void Detach() {
+		/// <summary>Makes the copy of a hierarchy a root at the given position.</summary>
+		internal void MakeRoot(Vector3 at) {
 			parentTransform = null;
+			localPosition = at;
 		}
 
 		public IEnumerator GetEnumerator() {

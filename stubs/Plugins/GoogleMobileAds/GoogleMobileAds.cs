@@ -1,23 +1,17 @@
 // Stand-in for the Google Mobile Ads plug-in (an ad service, not rebuilt): a loaded interstitial
 // "shows" as a log line and is closed by the user at once; banners load and show nothing.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api {
 	public class AdRequest {
-		public List<string> testDevices = new List<string>();
-
 		public class Builder {
-			AdRequest request = new AdRequest();
-
 			public Builder AddTestDevice(string deviceId) {
-				request.testDevices.Add(deviceId);
 				return this;
 			}
 
 			public AdRequest Build() {
-				return request;
+				return new AdRequest();
 			}
 		}
 	}
