@@ -12,6 +12,7 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable {
 	protected GameTest() {
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
