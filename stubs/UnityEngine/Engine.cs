@@ -119,10 +119,13 @@ namespace UnityEngine {
 				}
 			}
 			routines.RemoveAll(r => r.done);
-			foreach (Object o in toDestroy.ToArray()) {
-				Kill(o);
+			while (toDestroy.Count > 0) {
+				Object[] batch = toDestroy.ToArray();
+				toDestroy.Clear();
+				foreach (Object o in batch) {
+					Kill(o);
+				}
 			}
-			toDestroy.Clear();
 			objects.RemoveAll(o => o.destroyed);
 			components.RemoveAll(c => c.destroyed);
 			tapped = false;
