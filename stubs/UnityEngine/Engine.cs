@@ -23,7 +23,7 @@ namespace UnityEngine {
 		internal static List<Camera> cameras = new List<Camera>();
 		static List<Behaviour> pendingStarts = new List<Behaviour>();
 		static List<Routine> routines = new List<Routine>();
-		static List<Object> toDestroy = new List<Object>();
+		static List<GameObject> toDestroy = new List<GameObject>();
 		static Dictionary<(Type, string), Action<object>> methods = new Dictionary<(Type, string), Action<object>>();
 		static bool live;
 		static int nextOrder;
@@ -120,10 +120,10 @@ namespace UnityEngine {
 			}
 			routines.RemoveAll(r => r.done);
 			while (toDestroy.Count > 0) {
-				Object[] batch = toDestroy.ToArray();
+				GameObject[] batch = toDestroy.ToArray();
 				toDestroy.Clear();
-				foreach (Object o in batch) {
-					Kill(o);
+				foreach (GameObject go in batch) {
+					Kill(go);
 				}
 			}
 			objects.RemoveAll(o => o.destroyed);
@@ -241,9 +241,8 @@ namespace UnityEngine {
 
 		static void Deactivated(GameObject go) {
 			foreach (Component c in go.components.ToArray()) {
-				if (c is Behaviour b && b.enabledState) {
-					b.enabledState = false;
-					Call(b, "OnDisable");
+				if (c is Behaviour b) {
+					Disable(b);
 				}
 			}
 			foreach (Routine r in routines) {
@@ -265,7 +264,13 @@ namespace UnityEngine {
 			}
 			if (b.enabled) {
 				Wake(b);
-			} else if (b.enabledState) {
+			} else {
+				Disable(b);
+			}
+		}
+
+		static void Disable(Behaviour b) {
+			if (b.enabledState) {
 				b.enabledState = false;
 				Call(b, "OnDisable");
 			}
@@ -388,35 +393,19 @@ namespace UnityEngine {
 			return item != null && map.TryGetValue(item, out object copy) ? copy : item;
 		}
 
-		/// <summary>Objects and components go at the end of the frame; other objects (textures) at once.</summary>
+		/// <summary>Game objects go at the end of the frame; other objects (textures) at once.</summary>
 		internal static void Destroy(Object o) {
-			if (o is null) {
-				return;
-			}
-			if (o is GameObject || o is Component) {
-				toDestroy.Add(o);
-			} else {
+			if (o is GameObject go) {
+				toDestroy.Add(go);
+			} else if (!(o is null)) {
 				o.destroyed = true;
 			}
 		}
 
-		static void Kill(Object o) {
-			if (o.destroyed) {
+		static void Kill(GameObject go) {
+			if (go.destroyed) {
 				return;
 			}
-			if (o is Component c) {
-				if (c is Behaviour b && b.enabledState) {
-					b.enabledState = false;
-					Call(b, "OnDisable");
-				}
-				if (c.awoken) {
-					Call(c, "OnDestroy");
-				}
-				c.destroyed = true;
-				c.gameObject.components.Remove(c);
-				return;
-			}
-			GameObject go = (GameObject)o;
 			foreach (Transform child in go.transform.children.ToArray()) {
 				Kill(child.gameObject);
 			}
