@@ -26,7 +26,6 @@ namespace UnityEngine {
 		static List<GameObject> toDestroy = new List<GameObject>();
 		static Dictionary<(Type, string), Action<object>> methods = new Dictionary<(Type, string), Action<object>>();
 		static bool live;
-		static int nextOrder;
 		static int frameCount;
 		static double fixedTime;
 		internal static double time;
@@ -44,7 +43,6 @@ namespace UnityEngine {
 			routines.Clear();
 			toDestroy.Clear();
 			live = false;
-			nextOrder = 0;
 			frameCount = 0;
 			fixedTime = 0;
 			time = 0;
@@ -150,7 +148,6 @@ namespace UnityEngine {
 		}
 
 		internal static void Register(Component c) {
-			c.order = nextOrder++;
 			components.Add(c);
 			if (c is Camera cam) {
 				cameras.Add(cam);

@@ -136,7 +136,6 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject;
-		internal int order;
 		internal bool awoken;
 
 		public override string name {
