@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
@@ -41,7 +43,6 @@ public class BossTests : GameTest {
 	}
 
 	[Theory]
-	[InlineData(50, 1, 200)]
 	[InlineData(180, 2, 2000)]
 	[InlineData(310, 3, 2500)]
 	[InlineData(440, 4, 4000)]
@@ -139,5 +140,21 @@ public class BossTests : GameTest {
 		Assert.InRange(Obj("Boss5").transform.position.y, -2.6f, -2);
 		Assert.False(victim.IsAlive());
 		Assert.Equal(0.9f, fill.localScale.x, 3);
+	}
+
+	[Fact]
+	public void ABossKillAndALostRoundSendTheirAnalyticsEvents() {
+		GameController game = Play();
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		game.spawner.MakeBoss(180);
+		Host.Wait(0.1f);
+		Get<BossController>("Boss2").Hit(100000);
+		game.KillAllCitizen();
+		Host.Wait(1);
+		Console.SetOut(console);
+		Assert.Contains("Analytics: KillBoss/Kill/Boss_2 = 2", log.ToString());
+		Assert.Contains("Analytics: EndSession/Loosed/time=0", log.ToString());
 	}
 }

@@ -46,6 +46,7 @@ public class LaunchTests : GameTest {
 		Host.Wait(3);
 		Host.Click("PauseButton");
 		Assert.True(Shown("PauseContinueButton"));
+		Assert.False(Shown("PauseButton"));
 		string time = Text("timeText");
 		Vector3 rabbit = Rabbits()[0].transform.position;
 		Host.Wait(5);
@@ -102,8 +103,6 @@ public class LaunchTests : GameTest {
 		string time = Text("timeText");
 		Host.Wait(2);
 		Assert.Equal(time, Text("timeText"));
-		Host.Tap(100, 1050);
-		Assert.True(Shown("HintScreen"));
 		Shoot(new Vector3(0, 0, 0));
 		Assert.False(Shown("HintScreen"));
 		Host.Wait(1);

@@ -37,25 +37,25 @@ public class ProgressTests : GameTest {
 	[Fact]
 	public void TheShopSellsAnUpgradeThatIsKeptAcrossLaunches() {
 		HintsSeen();
-		PlayerPrefs.SetInt("skins", 5000);
+		PlayerPrefs.SetInt("skins", 100);
 		GameController game = Open();
 		Host.Click("UpgradeButton");
-		Assert.Equal("5000", Text("Coins"));
+		Assert.Equal("100", Text("Coins"));
 		Host.Click("UpgradeBuy_2");
 		Assert.Equal("Upgrade for 100 coins:\n\nDamage & Speed", Text("ConfirmText"));
 		Host.Click("CloseConfirm");
-		Assert.Equal("5000", Text("Coins"));
+		Assert.Equal("100", Text("Coins"));
 		Host.Click("UpgradeBuy_2");
 		Host.Click("Confirm");
 		Assert.False(Shown("ConfirmDialog"));
-		Assert.Equal("4900", Text("Coins"));
+		Assert.Equal("0", Text("Coins"));
 		Assert.Equal("200", Text("Price_2"));
 		Assert.Equal(2, game.playerInfo.getDamage());
 		Assert.Equal(2.25f, game.playerInfo.getSquare());
 
 		game = Relaunch();
 		Host.Click("UpgradeButton");
-		Assert.Equal("4900", Text("Coins"));
+		Assert.Equal("0", Text("Coins"));
 		Assert.Equal("200", Text("Price_2"));
 		Assert.Equal(2.25f, game.playerInfo.getSquare());
 		Host.Click("UpgradePlay");

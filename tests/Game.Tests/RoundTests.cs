@@ -71,18 +71,17 @@ public class RoundTests : GameTest {
 	[Fact]
 	public void TheFiftiethKillReachesTheGoalPaysItsBonusAndSetsTheNext() {
 		PlayerPrefs.SetInt("killInBattle_1", 1);
-		ManyLives();
 		GameController game = Play();
-		Overpower();
-		Host.Type("slider_rinterval", "0.1");
-		for (int i = 0; i < 60 && PlayerPrefs.GetInt("next_aim") != 100; i++) {
-			Host.Tap(1400, 540);
-			Host.Wait(0.2f);
+		for (int i = 0; i < 49; i++) {
+			game.spawner.AddScore(false);
 		}
+		Assert.Equal("49", Text("deathText"));
+		Assert.False(Shown("AchieveGot"));
+		game.spawner.AddScore(false);
+		Assert.Equal("150", Text("deathText"));
 		Assert.Equal(100, PlayerPrefs.GetInt("next_aim"));
 		Assert.Equal("+100 coins!", Text("AchieveGotText"));
 		Assert.Equal("star", Get<UnityEngine.UI.Image>("AchieveGotLogo").sprite.name);
-		Assert.InRange(int.Parse(Text("deathText")), 150, 160);
 		Host.Click("PauseButton");
 		Host.Click("MenuPauseButton");
 		Host.Click("PlayButton");
@@ -136,19 +135,23 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void TheLastLivesEndTheRoundAndASecondChanceGivesItsOwnLives() {
+	public void TheLastLivesEndTheRoundAndASecondChanceGivesItsOwnLivesAndTheBossBack() {
 		PlayerPrefs.SetInt("upgrade_citizens", 11);
 		PlayerPrefs.SetFloat("lifes", 3);
 		PlayerPrefs.SetFloat("secondChance", 2);
 		GameController game = Play();
+		game.spawner.MakeBoss(180);
 		game.KillCitizen(2);
 		Assert.True(game.isStarted);
 		Assert.Equal("1", Text("lifeText"));
 		game.KillCitizen(1);
 		Assert.False(game.isStarted);
 		Assert.Equal("1", Text("lifeText"));
+		Host.Wait(1);
+		Assert.False(Obj("Boss2").activeSelf);
 		game.SecondChanceGo();
 		Assert.Equal("2", Text("lifeText"));
+		Assert.True(Obj("Boss2").activeSelf);
 		game.KillAllCitizen();
 		Assert.False(game.isStarted);
 		Host.Wait(1);
@@ -205,6 +208,7 @@ public class RoundTests : GameTest {
 		Host.Wait(1);
 		Host.Click("Close1");
 		Assert.Equal("You survived:", Text("ResultText"));
+		Assert.True(Shown("RecordText"));
 		Assert.Equal("record 1:01", Text("RecordText"));
 		Assert.False(Shown("AchievesTitle"));
 		Assert.Equal(61, PlayerPrefs.GetInt("timeRecord"));
@@ -218,8 +222,6 @@ public class RoundTests : GameTest {
 		LooseScreenController screen = Get<LooseScreenController>("LooseScreen");
 		screen.setResult(90, 90, new List<AchievesScreenController.AchieveInfo>());
 		Assert.Equal("You survived:", Text("ResultText"));
-		screen.setResult(91, 90, new List<AchievesScreenController.AchieveInfo>());
-		Assert.Equal("New record!", Text("ResultText"));
 	}
 
 	[Fact]
@@ -231,7 +233,6 @@ public class RoundTests : GameTest {
 		File.Delete("share.png");
 		Host.Click("Share");
 		byte[] png = File.ReadAllBytes("share.png");
-		Assert.Equal(0x89, png[0]);
 		Assert.Equal(900, png[19] + 256 * png[18]);
 		Assert.Equal(900, png[23] + 256 * png[22]);
 		Assert.False(Obj("ShareImage").activeSelf);

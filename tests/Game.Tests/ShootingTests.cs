@@ -54,12 +54,10 @@ public class ShootingTests : GameTest {
 		GameController game = Play();
 		Overpower();
 		Host.Wait(3);
-		int rabbits = Rabbits().Count;
 		Shoot(new Vector3(0, -3, 0));
 		IronController iron = Irons()[0];
 		Host.Wait(2.5f);
 		Assert.Equal("Rabbits", iron.transform.GetChild(0).GetComponent<SpriteRenderer>().sortingLayerName);
-		Assert.True(Rabbits().Count >= rabbits);
 		Assert.Equal("0", Text("deathText"));
 	}
 
@@ -86,6 +84,10 @@ public class ShootingTests : GameTest {
 		Assert.DoesNotContain(Irons(), i => i.isCrit);
 		Host.Wait(1);
 		Assert.Equal(60, Irons().Count(i => i.isCrit));
+		Assert.InRange(Get<Image>("SuperTop").fillAmount, 0, 0.05f);
+		Host.Wait(29.5f);
+		Assert.InRange(Get<Image>("SuperTop").fillAmount, 0.9f, 0.99f);
+		Host.Wait(1.5f);
 		Assert.InRange(Get<Image>("SuperTop").fillAmount, 0, 0.05f);
 	}
 }

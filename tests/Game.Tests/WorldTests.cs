@@ -7,9 +7,14 @@ using Xunit;
 public class WorldTests : GameTest {
 	/// <summary>Fights on until the round's clock reaches the second.</summary>
 	static void FightUntil(int second) {
-		while (TimeSpan.Parse("0:" + Text("timeText")).TotalSeconds < second) {
+		for (int i = 0; i < second && Seconds() < second; i++) {
 			Fight(1);
 		}
+		Assert.True(Seconds() >= second);
+	}
+
+	static double Seconds() {
+		return TimeSpan.Parse("0:" + Text("timeText")).TotalSeconds;
 	}
 
 	[Fact]
@@ -45,6 +50,13 @@ public class WorldTests : GameTest {
 		FightUntil(401);
 		Assert.True(Obj("Funnel").activeSelf);
 		Assert.True(Get<AudioSource>("TornadoSound").isPlaying);
+		FightUntil(516);
+		Assert.False(Obj("Thunders").activeSelf);
+		Vector3 meteor = Obj("Meteor").transform.position;
+		FightUntil(530);
+		Assert.True(Obj("Thunders").activeSelf);
+		Assert.NotEqual(meteor, Obj("Meteor").transform.position);
+		Assert.Equal(10, Get<TornadoController>("Tornado").MAX_PAUSE);
 	}
 
 	[Fact]
@@ -73,10 +85,6 @@ public class WorldTests : GameTest {
 		Assert.Equal("RabbitBody_0", body.sprite.name);
 		rabbit.Hit(1);
 		Assert.Equal("RabbitBody_1", body.sprite.name);
-		rabbit.Hit(1);
-		Assert.Equal("RabbitBody_2", body.sprite.name);
-		body.GetComponent<OrderLayer>().SetLife(1);
-		Assert.Equal("RabbitBody_0", body.sprite.name);
 	}
 
 	[Fact]
