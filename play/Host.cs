@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// The player's hands and eyes: waits, taps, clicks and typing run frames as the engine would, and show
@@ -86,13 +87,18 @@ public static class Host {
 		return Camera.main.WorldToScreenPoint(go.transform.position);
 	}
 
-	/// <summary>The screens and dialogs shown, their texts and buttons, and the rabbits and bosses on the field.</summary>
+	/// <summary>
+	/// The screens and dialogs shown, their texts and buttons, the rabbits and bosses on the field, the other
+	/// drawn objects, the UI images, and the camera's shake and twirl.
+	/// </summary>
 	public static string Show() {
 		List<string> screens = new List<string>();
 		List<string> dialogs = new List<string>();
 		List<string> buttons = new List<string>();
 		StringBuilder texts = new StringBuilder();
 		StringBuilder field = new StringBuilder();
+		StringBuilder world = new StringBuilder();
+		StringBuilder images = new StringBuilder();
 		foreach (GameObject go in Engine.Objects()) {
 			if (!Visible(go)) {
 				continue;
@@ -111,19 +117,75 @@ public static class Host {
 			if (button != null && button.interactable) {
 				buttons.Add(go.name);
 			}
+			Image image = go.GetComponent<Image>();
+			if (image != null && image.enabled && (image.sprite != null || image.fillAmount < 1)) {
+				images.Append("  " + go.name + ": " + string.Join(", ", Describe(image.sprite, Color.white, null, image.fillAmount)) + "\n");
+			}
+			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+			if (sprite != null && sprite.enabled && InWorld(go)) {
+				Animator animator = null;
+				for (Transform t = go.transform; t != null && animator == null; t = t.parent) {
+					animator = t.GetComponent<Animator>();
+				}
+				List<string> parts = Describe(sprite.sprite, sprite.color, animator == null ? null : animator.state, 1);
+				world.Append("  " + go.name + At(go) + (parts.Count > 0 ? ": " + string.Join(", ", parts) : "") + "\n");
+			}
 		}
 		foreach (string holder in new[] { "Spawner", "Bosses" }) {
 			int i = 0;
 			foreach (Transform t in GameObject.Find(holder).transform) {
 				if (t.gameObject.activeInHierarchy) {
-					Vector3 p = ScreenPosition(t.gameObject);
-					field.Append("  " + (holder == "Spawner" ? "rabbit " + i : t.name) + " at " + (int)p.x + " " + (int)p.y + "\n");
+					field.Append("  " + (holder == "Spawner" ? "rabbit " + i : t.name) + At(t.gameObject) + "\n");
 				}
 				i++;
 			}
 		}
+		Vector3 c = Camera.main.transform.position;
+		string shake = Number(c.x) + " " + Number(c.y);
+		Twirl twirl = Camera.main.GetComponent<Twirl>();
 		return "screens: " + string.Join(", ", screens) + "\ndialogs: " + string.Join(", ", dialogs) + "\ntexts:\n" + texts
-			+ "buttons: " + string.Join(", ", buttons) + "\nfield:\n" + field;
+			+ "buttons: " + string.Join(", ", buttons) + "\nfield:\n" + field + "world:\n" + world + "images:\n" + images
+			+ (shake != "0.00 0.00" ? "camera: " + shake + "\n" : "")
+			+ (twirl.enabled ? "twirl: " + Number(twirl.angle) + "\n" : "");
+	}
+
+	static string At(GameObject go) {
+		Vector3 p = ScreenPosition(go);
+		return " at " + (int)p.x + " " + (int)p.y;
+	}
+
+	/// <summary>Drawn by the engine as part of the world: under no canvas, and not a rabbit, boss or shot, which field covers or which are pools.</summary>
+	static bool InWorld(GameObject go) {
+		Transform root = go.transform;
+		while (root.parent != null) {
+			root = root.parent;
+		}
+		return root.GetComponent<Canvas>() == null && root.name != "Spawner" && root.name != "Bosses" && root.name != "Shots";
+	}
+
+	/// <summary>The sprite's name, the colour when not white, the animation state, and the fill when below 1.</summary>
+	static List<string> Describe(Sprite sprite, Color color, string state, float fill) {
+		List<string> parts = new List<string>();
+		if (sprite != null) {
+			parts.Add(sprite.name);
+		}
+		string colour = Number(color.r) + " " + Number(color.g) + " " + Number(color.b) + " " + Number(color.a);
+		if (colour != "1.00 1.00 1.00 1.00") {
+			parts.Add("colour " + colour);
+		}
+		if (state != null) {
+			parts.Add(state);
+		}
+		if (fill < 1) {
+			parts.Add("fill " + Number(fill));
+		}
+		return parts;
+	}
+
+	/// <summary>Two decimals; a value that rounds to zero is 0.00, whatever its sign.</summary>
+	static string Number(float value) {
+		string number = value.ToString("0.00", CultureInfo.InvariantCulture);
+		return number == "-0.00" ? "0.00" : number;
 	}
 
 	/// <summary>Runs one typed command and returns what to print.</summary>

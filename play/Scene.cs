@@ -50,9 +50,11 @@ public static class Scene {
 		GameObject upgradeButton = Btn("UpgradeButton", menu, game.UpgradeButton).gameObject;
 		Anchor(upgradeButton, 0.1f, 0.3f);
 		game.uButton = Ui("uButton", upgradeButton, 40, 40);
+		game.uButton.AddComponent<Image>().sprite = Blank("badge");
 		Label("updatesLabel", upgradeButton).gameObject.AddComponent<LocalizeText>().text = "updates";
 		GameObject achievesButton = Btn("AcievesButton", menu, game.AcievesButton).gameObject;
 		game.aButton = Ui("aButton", achievesButton, 40, 40);
+		game.aButton.AddComponent<Image>().sprite = Blank("badge");
 		Label("achievmentsLabel", achievesButton).gameObject.AddComponent<LocalizeText>().text = "achievments";
 		Btn("RatingButton", menu, game.RatingButton);
 		Btn("SettingsButton", menu, game.SettingsButton);
@@ -388,7 +390,9 @@ public static class Scene {
 		GameObject treeFire = Go("TreeFire", null, -7, 2);
 		treeFire.SetActive(false);
 		for (int i = 1; i <= 3; i++) {
-			Go("Fire" + i, treeFire, -8 + i, 2).SetActive(false);
+			GameObject fire = Go("Fire" + i, treeFire, -8 + i, 2);
+			fire.AddComponent<SpriteRenderer>().sprite = Blank("fire");
+			fire.SetActive(false);
 		}
 		game.treeFire = treeFire;
 		MeteorController meteor = Go("Meteor", null, 0, 10).AddComponent<MeteorController>();
@@ -403,6 +407,7 @@ public static class Scene {
 		meteor.landVoronka = Blank("crater_land");
 		game.meteor = meteor;
 		Thunders thunders = Go("Thunders", null, 0, 0).AddComponent<Thunders>();
+		thunders.gameObject.AddComponent<SpriteRenderer>().sprite = Blank("lightning");
 		thunders.gameObject.SetActive(false);
 		Anim(thunders.gameObject, ("Thunder", 0.5f, false, null));
 		thunders.spawner = spawner;
@@ -416,6 +421,7 @@ public static class Scene {
 		game.tornado = tornado;
 		GameObject grandma = Go("Grandma", null, -8, -1);
 		grandma.AddComponent<GrandController>();
+		grandma.AddComponent<SpriteRenderer>().sprite = Blank("grandma");
 		Animator scream = grandma.AddComponent<Animator>();
 		scream.AddState("GrandmaIdle", 1, true);
 		scream.AddState("Scream", 1, false, "Scream", (1, "UnsetScream"));

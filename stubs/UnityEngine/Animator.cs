@@ -42,15 +42,23 @@ namespace UnityEngine {
 			changes++;
 		}
 
+		/// <summary>True plays the state bound to the parameter; false, while that state plays, goes back to the default one.</summary>
 		public void SetBool(string parameter, bool value) {
-			if (value) {
-				foreach (State s in states) {
-					if (s.parameter == parameter) {
+			foreach (State s in states) {
+				if (s.parameter == parameter) {
+					if (value) {
 						Play(s.name);
-						return;
+					} else if (current == s) {
+						Play(states[0].name);
 					}
+					return;
 				}
 			}
+		}
+
+		/// <summary>For the host: the name of the state that plays, or null.</summary>
+		public string state {
+			get { return current == null ? null : current.name; }
 		}
 
 		void OnEnable() {

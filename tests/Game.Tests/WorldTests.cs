@@ -76,6 +76,18 @@ public class WorldTests : GameTest {
 	}
 
 	[Fact]
+	public void GrandmaScreamsNowAndThenAndCalmsDown() {
+		Open();
+		Animator grandma = Get<Animator>("Grandma");
+		for (int i = 0; i < 750 && grandma.state != "Scream"; i++) {
+			Host.Wait(0.04f);
+		}
+		Assert.Equal("Scream", grandma.state);
+		Host.Wait(1.1f);
+		Assert.Equal("GrandmaIdle", grandma.state);
+	}
+
+	[Fact]
 	public void RabbitSpritesSortByHeightAndShowTheirDamage() {
 		GameController game = Play();
 		game.isPaused = true;
