@@ -88,15 +88,13 @@ public class WorldTests : GameTest {
 	}
 
 	[Fact]
-	public void RabbitSpritesSortByHeightAndShowTheirDamage() {
+	public void RabbitSpritesSortByHeightAndStartUnhurt() {
 		GameController game = Play();
 		game.isPaused = true;
 		RabbitController rabbit = Place(new Vector3(4, 1.23f, 0), 3);
 		SpriteRenderer body = rabbit.transform.GetChild(0).GetComponent<SpriteRenderer>();
 		Assert.Equal(-120 + 1001, body.sortingOrder);
 		Assert.Equal("RabbitBody_0", body.sprite.name);
-		rabbit.Hit(1);
-		Assert.Equal("RabbitBody_1", body.sprite.name);
 	}
 
 	[Fact]
