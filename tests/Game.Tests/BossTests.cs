@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
@@ -145,16 +143,14 @@ public class BossTests : GameTest {
 	[Fact]
 	public void ABossKillAndALostRoundSendTheirAnalyticsEvents() {
 		GameController game = Play();
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		game.spawner.MakeBoss(180);
-		Host.Wait(0.1f);
-		Get<BossController>("Boss2").Hit(100000);
-		game.KillAllCitizen();
-		Host.Wait(1);
-		Console.SetOut(console);
-		Assert.Contains("Analytics: KillBoss/Kill/Boss_2 = 2", log.ToString());
-		Assert.Contains("Analytics: EndSession/Loosed/time=0", log.ToString());
+		string log = Logged(() => {
+			game.spawner.MakeBoss(180);
+			Host.Wait(0.1f);
+			Get<BossController>("Boss2").Hit(100000);
+			game.KillAllCitizen();
+			Host.Wait(1);
+		});
+		Assert.Contains("Analytics: KillBoss/Kill/Boss_2 = 2", log);
+		Assert.Contains("Analytics: EndSession/Loosed/time=0", log);
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,19 @@ public abstract class GameTest : IDisposable {
 		Engine.Quit();
 		Engine.Reset();
 		return Open();
+	}
+
+	/// <summary>What the game writes to its log while the action plays.</summary>
+	protected static string Logged(Action play) {
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try {
+			play();
+		} finally {
+			Console.SetOut(console);
+		}
+		return log.ToString();
 	}
 
 	/// <summary>Marks every one-time hint as seen, as a player past the first launch has.</summary>

@@ -186,12 +186,7 @@ public class RoundTests : GameTest {
 		Host.Wait(1);
 		List<AchievesScreenController.AchieveInfo> got = new List<AchievesScreenController.AchieveInfo>(Get<AchieveGotController>("AchieveGot").gotAtSession);
 		Assert.Contains(got, a => a.name == "timeInBattle_1");
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		Host.Click("Close1");
-		Console.SetOut(console);
-		Assert.Contains("Interstitial ad", log.ToString());
+		Assert.Contains("Interstitial ad", Logged(() => Host.Click("Close1")));
 		Assert.Equal("1:01", Text("ResultTime"));
 		Assert.Equal("New record!", Text("ResultText"));
 		Assert.False(Shown("RecordText"));
