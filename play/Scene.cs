@@ -290,17 +290,17 @@ public static class Scene {
 		}
 		spawner.rabbit = new GameObject[] { rabbit };
 
-		GameObject gunGO = Go("Gun", null, -7, -2);
+		GameObject gunGO = Go("Gun", null, -7, 0);
 		GunController gun = gunGO.AddComponent<GunController>();
 		Anim(gunGO, ("GunIdle", 1, true, null), ("GunShot", 0.3f, false, null));
-		gun.startPoint = Go("StartPoint", gunGO, -6, -2);
-		gun.stvol = Go("Barrel", gunGO, -6.5f, -2);
+		gun.startPoint = Go("StartPoint", gunGO, -6, 0);
+		gun.stvol = Go("Barrel", gunGO, -6.5f, 0);
 		gun.shots = shots;
 		gun.spawner = spawner.gameObject;
 		gun.snd_shot = Sound("GunShotSound");
 		game.gunGO = gunGO;
 
-		GameObject iron = Go("Iron", null, -6, -2);
+		GameObject iron = Go("Iron", null, -6, 0);
 		iron.SetActive(false);
 		IronController ironController = iron.AddComponent<IronController>();
 		ironController.controller = game;
@@ -309,7 +309,7 @@ public static class Scene {
 		ironController.snd_water = Sound("Splash");
 		Anim(iron, ("IronFly", 1, true, null), ("IronExplode", 0.4f, false, "Hide"), ("IronExplode1", 0.4f, false, "Hide"),
 			("IronExplode2", 0.4f, false, "Hide"), ("IronCrit", 0.5f, false, "Hide"), ("IronMiss", 0.4f, false, "Hide"));
-		Go("IronSprite", iron, -6, -2).AddComponent<SpriteRenderer>();
+		Go("IronSprite", iron, -6, 0).AddComponent<SpriteRenderer>();
 		gun.ironTemplate = iron;
 
 		GameObject emmyGO = Go("Emmy", null, -5.5f, 0.5f);

@@ -85,7 +85,9 @@ public class ShootingTests : GameTest {
 		Host.Wait(1);
 		Assert.Equal(60, Irons().Count(i => i.isCrit));
 		Assert.InRange(Get<Image>("SuperTop").fillAmount, 0, 0.05f);
-		Host.Wait(29.5f);
+		Host.Wait(4);
+		Assert.DoesNotContain(Irons(), i => i.isCrit);
+		Host.Wait(25.5f);
 		Assert.InRange(Get<Image>("SuperTop").fillAmount, 0.9f, 0.99f);
 		Host.Wait(1.5f);
 		Assert.InRange(Get<Image>("SuperTop").fillAmount, 0, 0.05f);
