@@ -70,7 +70,7 @@ public class Boss1Controller : BossController {
             // While the super animation is visible pos is not recomputed, so the boss keeps its
             // last position.
             if (!superBody.gameObject.activeSelf) {
-                if (Mathf.Abs (tY - transform.position.y) > speedY) {
+                if (Mathf.Abs (tY - transform.position.y) > Mathf.Abs (speedY)) {
                     pos = transform.position + new Vector3 (-speed, speedY, 0);
                 } else {
                     pos = transform.position + new Vector3 (-speed, 0, 0);

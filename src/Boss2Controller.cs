@@ -26,7 +26,7 @@ public class Boss2Controller : BossController {
         if (controller != null && !controller.gameController.isPaused && controller.gameController.dontShowHint) {
                 // Unlike the other bosses, the position is applied every step even during the
                 // super animation.
-                if (Mathf.Abs (tY - transform.position.y) > speedY) {
+                if (Mathf.Abs (tY - transform.position.y) > Mathf.Abs (speedY)) {
                     pos = transform.position + new Vector3 (-speed, speedY, 0);
                 } else {
                     pos = transform.position + new Vector3 (-speed, 0, 0);

@@ -36,7 +36,7 @@ public class Boss4Controller : BossController {
                 isInAction = true;
                 sound_super.Play ();
             }
-            if (Mathf.Abs (tY - transform.position.y) > speedY) {
+            if (Mathf.Abs (tY - transform.position.y) > Mathf.Abs (speedY)) {
                 pos = transform.position + new Vector3 (-speed, speedY, 0);
             } else {
                 pos = transform.position + new Vector3 (-speed, 0, 0);
@@ -84,6 +84,7 @@ public class Boss4Controller : BossController {
         setProgress(1f);
         this.controller = controller;
         isDied = false;
+        isInAction = false;
         gameObject.SetActive(true);
         var orderInLayer = -(int)Mathf.Round(_tY*10)*10+1500;
         idleBody.settings.spriteLayerValue = orderInLayer;

@@ -78,7 +78,7 @@ public class Boss5Controller : BossController {
                     isInAction = true;
                     sound_super.Play ();
                 }
-                if (Mathf.Abs (tY - transform.position.y) > speedY) {
+                if (Mathf.Abs (tY - transform.position.y) > Mathf.Abs (speedY)) {
                     pos = transform.position + new Vector3 (-speed, speedY, 0);
                 } else {
                     pos = transform.position + new Vector3 (-speed, 0, 0);
@@ -164,6 +164,7 @@ public class Boss5Controller : BossController {
         setProgress(1f);
         this.controller = controller;
         isDied = false;
+        isInAction = false;
         gameObject.SetActive(true);
         // Base 1001 instead of 1500: tY = -5.3 rounds to -53, so the order is 530 + 1001 = 1531.
         var orderInLayer = -(int)Mathf.Round(_tY*10)*10+1001;

@@ -781,6 +781,8 @@ public class GameController : MonoBehaviour {
         
         StopGame();
         ClearLevel();
+        // The menu replaces the lose screen, so back from the upgrade screen comes to the menu.
+        fromLooseScreen = false;
         MenuScreen.GetComponent<ScreenController>().FadeIn();
         UpgradeScreen.GetComponent<ScreenController>().FadeOut();
         PauseScreen.GetComponent<ScreenController>().FadeOut();

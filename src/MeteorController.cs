@@ -22,7 +22,7 @@ public class MeteorController : MonoBehaviour {
 		} else {
 			timer -= Time.deltaTime;
 		}
-		if (isEnabled) {
+		if (isEnabled || !isExploded) {
 			// Arrival uses a threshold of one step, and the meteor covers the 10-unit drop in
 			// about 10 frames.
 			if ((target - transform.position).magnitude < stepf) {
@@ -66,6 +66,7 @@ public class MeteorController : MonoBehaviour {
 
 	public void stopFire() {
 		isEnabled = false;
+		timer = -10;
 	}
 
 	public void Explode() {

@@ -44,7 +44,7 @@ public class RabbitController : MonoBehaviour
         {
             // Steers vertically only while more than one step away from the target lane, and
             // re-sorts sprites so lower creatures draw in front.
-            if (Mathf.Abs(tY - transform.position.y) > speedY)
+            if (Mathf.Abs(tY - transform.position.y) > Mathf.Abs(speedY))
             {
                 pos = transform.position + new Vector3(-speed, speedY, 0);
                 // Sorting key from height: y = 1.23 gives -12, so a lower y gives a higher sorting
@@ -213,7 +213,9 @@ public class RabbitController : MonoBehaviour
 
     public void Hide()
     {
-        if (controller != null)
+        // The count drops only once the object is inactive, in the call from OnDisable, so a Hide
+        // that deactivates it counts once.
+        if (controller != null && !gameObject.activeSelf)
         {
             controller.removeFromScreen();
         }
@@ -229,8 +231,8 @@ public class RabbitController : MonoBehaviour
     public void doubleSpeed(){
 		isDoubled = true;
         speed = speed*2;
-        // The new speed is already doubled here, so the division uses the doubled value.
-        GetComponent<Animator>().speed = speed / 0.007f;
+        // speed carries Launch's factor of two, so the animation plays at twice its launch rate.
+        GetComponent<Animator>().speed = speed / 0.014f;
 		speedY = (tY - transform.position.y) / (transform.position.x - leftX) * speed;
         //set color for all children
         foreach (Transform child in transform)

@@ -321,13 +321,13 @@ public class UpgradeScreenController : MonoBehaviour {
 	}
 
 	public void Upgrade(int index, int level) {
-		// The level check excludes maxed upgrades even when an explicit level is passed.
-		if (canUpgrade && index >= -1 && index < upgrades.Length && upgrades[index].level < upgrades[index].values.Length - 1) {
+		// The level check excludes maxed upgrades, unless the saved level itself is reapplied.
+		if (canUpgrade && index >= -1 && index < upgrades.Length && (upgrades[index].level < upgrades[index].values.Length - 1 || level == upgrades[index].level)) {
 			// -1 means the next level; Start passes the saved level instead.
 			if (level == -1) {
 				level = upgrades [index].level + 1;
 			}
-			if (upgrades [index].values[level].price <= controller.playerInfo.getSkins () || level == -1) {
+			if (upgrades [index].values[level].price <= controller.playerInfo.getSkins () || level == upgrades [index].level) {
 				if (upgrades [index].level < level) {
 					controller.playerInfo.paySkins ((int)upgrades [index].values [level].price);
 				}

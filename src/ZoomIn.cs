@@ -17,9 +17,9 @@ public class ZoomIn : MonoBehaviour {
 	void Update () {
 		if (curFontSize < targetFontSize) {
 			// Each frame closes a tenth of the remaining gap, so the size approaches the target
-			// but stops rising once the int cast no longer moves it.
+			// and rounds to it at the end.
 			curFontSize += (targetFontSize - curFontSize) / 10;
-			GetComponent<Text> ().fontSize = (int) curFontSize;
+			GetComponent<Text> ().fontSize = (int) Mathf.Round (curFontSize);
 		}
 	}
 

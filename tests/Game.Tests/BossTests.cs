@@ -15,9 +15,8 @@ public class BossTests : GameTest {
 
 	[Fact]
 	public void MegaRabbitComesAtFiftySecondsAndItsKillPaysTwoHundredCoins() {
-		ManyLives();
 		PlayerPrefs.SetInt("next_aim", 100000);
-		GameController game = Play();
+		GameController game = Play(100000);
 		Host.Wait(49.5f);
 		Assert.False(Obj("Boss1").activeSelf);
 		Host.Wait(1);
@@ -138,6 +137,16 @@ public class BossTests : GameTest {
 		Assert.InRange(Obj("Boss5").transform.position.y, -2.6f, -2);
 		Assert.False(victim.IsAlive());
 		Assert.Equal(0.9f, fill.localScale.x, 3);
+
+		GameObject super = Part("Boss5", "Super");
+		for (int i = 0; i < 300 && !super.activeSelf; i++) {
+			Host.Wait(0.04f);
+		}
+		Get<BossController>("Boss5").Hit(100000);
+		Host.Wait(1.5f);
+		game.spawner.MakeBoss(570);
+		Host.Wait(5);
+		Assert.InRange(Obj("Boss5").transform.position.y, -9, -5.3f);
 	}
 
 	[Fact]

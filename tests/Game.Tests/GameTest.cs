@@ -57,16 +57,13 @@ public abstract class GameTest : IDisposable {
 		PlayerPrefs.SetInt("needHint", 0);
 	}
 
-	/// <summary>A village that survives long rounds: the maxed citizens upgrade keeps the stored lives.</summary>
-	protected static void ManyLives() {
-		PlayerPrefs.SetInt("upgrade_citizens", 11);
-		PlayerPrefs.SetFloat("lifes", 100000);
-	}
-
-	/// <summary>From the menu into a running round, past the goal window.</summary>
-	protected static GameController Play() {
+	/// <summary>From the menu into a running round, past the goal window; lifes, when given, are the village's lives.</summary>
+	protected static GameController Play(float lifes = 0) {
 		HintsSeen();
 		GameController game = Open();
+		if (lifes > 0) {
+			game.playerInfo.setLifes(lifes);
+		}
 		Host.Click("PlayButton");
 		Host.Click("AimWindowClose");
 		return game;

@@ -6,9 +6,8 @@ using Xunit;
 public class ProgressTests : GameTest {
 	[Fact]
 	public void AnAchievementUnlocksOncePopsUpAndShowsOnItsScreen() {
-		ManyLives();
 		PlayerPrefs.SetInt("diedCitizens", -1000);
-		GameController game = Play();
+		GameController game = Play(100000);
 		Host.Wait(61);
 		Assert.Equal("Defender of the village!", Text("AchieveGotText"));
 		Assert.Equal("achieve_14", Get<Image>("AchieveGotLogo").sprite.name);
@@ -68,8 +67,9 @@ public class ProgressTests : GameTest {
 		HintsSeen();
 		PlayerPrefs.SetInt("skins", 150);
 		PlayerPrefs.SetInt("upgrade_citizens", 11);
-		PlayerPrefs.SetFloat("lifes", 30);
+		PlayerPrefs.SetFloat("lifes", 3);
 		GameController game = Open();
+		Assert.Equal(30, game.playerInfo.getLifes());
 		UpgradeScreenController shop = Get<UpgradeScreenController>("UpgradeScreen");
 		shop.Upgrade(2);
 		Assert.Equal(50, game.playerInfo.getSkins());
@@ -89,9 +89,8 @@ public class ProgressTests : GameTest {
 		Assert.False(Shown("Max_2"));
 
 		PlayerPrefs.SetFloat("square", 1);
-		PlayerPrefs.SetInt("skins", 500);
 		game = Relaunch();
-		Assert.Equal(500, game.playerInfo.getSkins());
+		Assert.Equal(50, game.playerInfo.getSkins());
 		Assert.Equal(2.25f, game.playerInfo.getSquare());
 	}
 

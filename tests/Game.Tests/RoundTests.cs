@@ -136,10 +136,8 @@ public class RoundTests : GameTest {
 
 	[Fact]
 	public void TheLastLivesEndTheRoundAndASecondChanceGivesItsOwnLivesAndTheBossBack() {
-		PlayerPrefs.SetInt("upgrade_citizens", 11);
-		PlayerPrefs.SetFloat("lifes", 3);
-		PlayerPrefs.SetFloat("secondChance", 2);
-		GameController game = Play();
+		GameController game = Play(3);
+		game.playerInfo.setSecondChance(2);
 		game.spawner.MakeBoss(180);
 		game.KillCitizen(2);
 		Assert.True(game.isStarted);
@@ -179,8 +177,7 @@ public class RoundTests : GameTest {
 
 	[Fact]
 	public void TheLoseScreenShowsTimeRecordAndTheSessionsAchievements() {
-		ManyLives();
-		GameController game = Play();
+		GameController game = Play(100000);
 		Host.Wait(61);
 		game.KillAllCitizen();
 		Host.Wait(1);
@@ -208,6 +205,9 @@ public class RoundTests : GameTest {
 		Assert.False(Shown("AchievesTitle"));
 		Assert.Equal(61, PlayerPrefs.GetInt("timeRecord"));
 		Host.Click("LooseMenuButton");
+		Assert.True(Shown("PlayButton"));
+		Host.Click("UpgradeButton");
+		Host.Click("UpgradeBack");
 		Assert.True(Shown("PlayButton"));
 	}
 

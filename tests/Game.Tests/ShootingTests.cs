@@ -77,8 +77,7 @@ public class ShootingTests : GameTest {
 
 	[Fact]
 	public void AFullSuperMeterFiresSixtyCriticalIrons() {
-		ManyLives();
-		Play();
+		Play(100000);
 		Host.Wait(27.5f);
 		Assert.InRange(Get<Image>("SuperTop").fillAmount, 0.95f, 1);
 		Assert.DoesNotContain(Irons(), i => i.isCrit);

@@ -19,8 +19,7 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void WeatherFollowsTheRoundsSchedule() {
-		ManyLives();
-		Play();
+		Play(100000);
 		Overpower();
 		SpriteRenderer clouds = Get<SpriteRenderer>("Clouds");
 		FightUntil(69);
@@ -73,6 +72,24 @@ public class WorldTests : GameTest {
 		Host.Click("MenuPauseButton");
 		Assert.Equal("tree", Get<SpriteRenderer>("Tree").sprite.name);
 		Assert.False(Obj("Thunders").activeSelf);
+		Vector3 meteor = Obj("Meteor").transform.position;
+		Host.Wait(5);
+		Assert.Equal(meteor, Obj("Meteor").transform.position);
+	}
+
+	[Fact]
+	public void AMeteorFallingWhenTheWeatherStopsStillLands() {
+		GameController game = Play();
+		game.MakeBurn();
+		Transform meteor = Obj("Meteor").transform;
+		Vector3 start = meteor.position;
+		for (int i = 0; i < 150 && meteor.position.Equals(start); i++) {
+			Host.Wait(0.04f);
+		}
+		Host.Click("PauseButton");
+		Host.Click("MenuPauseButton");
+		Host.Wait(1);
+		Assert.NotNull(Get<SpriteRenderer>("Crater").sprite);
 	}
 
 	[Fact]
