@@ -29,7 +29,7 @@ public class Boss1Controller : BossController {
         }, 0);
         idleBody.addTrigger(delegate (GAFInternal.Core.GAFBaseClip iclip) {
             isInAction = false;
-        }, (uint)10);
+        }, 10);
         idleBody.addTrigger(delegate (GAFInternal.Core.GAFBaseClip iclip) {
             isInAction = true;
         }, 27);

@@ -28,6 +28,6 @@ public class FontWFitter : MonoBehaviour {
         // font size, capped at the height. Example: 360 wide with 10 chars gives 64.8, capped at
         // the height. Empty text divides by zero and gives infinity, which the height cap then
         // limits.
-        GetComponent<UnityEngine.UI.Text>().fontSize = (int)(Mathf.Min(width / (float)GetComponent<UnityEngine.UI.Text>().text.Length * 1.8f, height));
+        GetComponent<UnityEngine.UI.Text>().fontSize = (int)(Mathf.Min(width / GetComponent<UnityEngine.UI.Text>().text.Length * 1.8f, height));
     }
 }

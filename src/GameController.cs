@@ -543,7 +543,7 @@ public class GameController : MonoBehaviour {
         {
             // Random.Range with ints excludes the upper bound, so the index stays in range;
             // snd_scream must not be empty.
-            snd_scream[ (int)Random.Range(0,snd_scream.Length)].Play();
+            snd_scream[ Random.Range(0,snd_scream.Length)].Play();
             life-= cnt;
         }
         lifeText.text = life.ToString();

@@ -23,7 +23,7 @@ public class Sharer : MonoBehaviour {
         int height = (int)rt.rect.height;
         // Captures a square with sides equal to the rect height, centred on the screen. This
         // assumes the share image is centred and at least as wide as it is tall.
-        var tex = new Texture2D((int)height, (int)height, TextureFormat.RGB24, false);
+        var tex = new Texture2D(height, height, TextureFormat.RGB24, false);
         tex.ReadPixels(new Rect(Screen.width / 2 - height / 2, Screen.height / 2 - height / 2, height, height), 0, 0);
 
         // The share image is hidden only after capture so it appears in the screenshot.

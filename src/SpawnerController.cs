@@ -34,7 +34,7 @@ void Start () {
 		// A fixed pool of 50 creatures. When every one is active, spawning is skipped rather than
 		// allocating more.
 		for (int i = 0; i < 50; i++) {
-            rabbits.Add((GameObject)Instantiate(rabbit[ Random.Range(0,rabbit.Length) ]));
+            rabbits.Add(Instantiate(rabbit[ Random.Range(0,rabbit.Length) ]));
             rabbits[i].transform.SetParent(this.transform);
 			rabbits[i].SetActive(false);
 		}

@@ -10,7 +10,7 @@ public class ZoomIn : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		targetFontSize = (int)GetComponent<RectTransform>().rect.height;
-		GetComponent<Text> ().fontSize = (int) 0;
+		GetComponent<Text> ().fontSize = 0;
 	}
 	
 	// Update is called once per frame
