@@ -40,7 +40,7 @@ public class Boss3Controller : BossController {
                 var dist = daughter.transform.position - eye.position;
                 // Laser art spans 8 units at scale 1, so a target 4 units away gives scale 0.5 on
                 // all axes.
-                laser.localScale = new Vector3 (1f, 1f, 1f) * dist.magnitude / 8;
+                laser.localScale = Vector3.one * dist.magnitude / 8;
                 sound_super.Play ();
             }
             if (Mathf.Abs (tY - transform.position.y) > Mathf.Abs (speedY)) {

@@ -38,7 +38,7 @@ public class BulletController : MonoBehaviour {
 		this.transform.localScale = Vector3.one;
 		// Points the tracer from start to target. For example, start (0,0) and target (3,3) give
 		// 45°.
-		float angle = Mathf.Atan2 ((this.target - this.start).y, (this.target - this.start).x)*180f/3.1415927f;
+		float angle = Mathf.Atan2 ((this.target - this.start).y, (this.target - this.start).x)*180f/Mathf.PI;
 		this.transform.eulerAngles = new Vector3 (0, 0, angle);
 		// The x scale equals the distance, e.g. 5 for start (0,0) and target (3,4).
 		this.transform.GetChild (1).localScale = new Vector3 ((this.target - this.start).magnitude, 1, 1);

@@ -82,8 +82,8 @@ public class GrandDaughterController : MonoBehaviour {
 		
 
 				GetComponent<Animator> ().Play ("EmmyHypno");
-				gun.transform.eulerAngles = new Vector3 (0, 0, 0);
-				gun2.transform.eulerAngles = new Vector3 (0, 0, 0);
+				gun.transform.eulerAngles = Vector3.zero;
+				gun2.transform.eulerAngles = Vector3.zero;
 			}
 
 			hypnoseTimer -= Time.deltaTime;
@@ -108,11 +108,11 @@ public class GrandDaughterController : MonoBehaviour {
 					hypnosed = false;
 					foreach (Transform item in emmyBody) {
 						if (item.GetComponent<SpriteRenderer> () != null) {
-							item.GetComponent<SpriteRenderer> ().color = new Color (1, 1, 1);
+							item.GetComponent<SpriteRenderer> ().color = Color.white;
 						}
 						foreach (Transform item2 in item.transform) {
 							if (item2.GetComponent<SpriteRenderer> () != null) {
-								item2.GetComponent<SpriteRenderer> ().color = new Color (1, 1, 1);
+								item2.GetComponent<SpriteRenderer> ().color = Color.white;
 							}
 						}
 					}
@@ -208,7 +208,7 @@ public class GrandDaughterController : MonoBehaviour {
 
 		bullets [t].transform.position = startPoint.transform.position;
 		bullets [t].SetActive (true);
-		float angle = Mathf.Atan2 (target.y - startPoint.transform.position.y, target.x - startPoint.transform.position.x)*180f/3.1415927f;
+		float angle = Mathf.Atan2 (target.y - startPoint.transform.position.y, target.x - startPoint.transform.position.x)*180f/Mathf.PI;
 		gun.transform.eulerAngles = new Vector3 (0, 0, angle);
 		gun2.transform.eulerAngles = new Vector3 (0, 0, angle);
 		// The animation restarts only after setCanShot re-arms it. Its time is rewound on every

@@ -89,7 +89,7 @@ public class GunController : MonoBehaviour
 
 
 
-		float angle = Mathf.Atan2 (target.y - startPoint.transform.position.y, target.x - startPoint.transform.position.x)*180f/3.1415927f;
+		float angle = Mathf.Atan2 (target.y - startPoint.transform.position.y, target.x - startPoint.transform.position.x)*180f/Mathf.PI;
 		// The barrel sprite is offset by 25° from the aim direction.
 		stvol.transform.eulerAngles = new Vector3 (0, 0, angle-25);
 

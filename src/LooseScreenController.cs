@@ -143,10 +143,10 @@ public class LooseScreenController : MonoBehaviour {
     public void OpenAchieve(string txt, int i) {
         aDesc.text = txt;
         foreach (Transform child in AchPanel.transform) {
-            child.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1);
+            child.GetChild(0).GetComponent<Image>().color = Color.white;
         }
         // Assumes AchPanel's child order matches the icon order i.
-        AchPanel.transform.GetChild(i).GetChild(0).GetComponent<Image>().color = new Color(0, 1, 0);
+        AchPanel.transform.GetChild(i).GetChild(0).GetComponent<Image>().color = Color.green;
     }
 
     public void Share() {

@@ -146,7 +146,7 @@ public class RabbitController : MonoBehaviour
             {
                 child.GetComponent<OrderLayer>().SetLife(0);
                 child.GetComponent<OrderLayer>().SetOrder(oder);
-                child.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1);
+                child.GetComponent<SpriteRenderer>().color = Color.white;
             }
             else
             {
@@ -156,7 +156,7 @@ public class RabbitController : MonoBehaviour
                     {
                         child2.GetComponent<OrderLayer>().SetLife(0);
                         child2.GetComponent<OrderLayer>().SetOrder(oder);
-                        child2.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1);
+                        child2.GetComponent<SpriteRenderer>().color = Color.white;
                     }
                 }
             }

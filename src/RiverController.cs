@@ -27,7 +27,7 @@ public class RiverController : MonoBehaviour {
 		if (sr == null) {
 			sr = GetComponent<SpriteRenderer> ();
 		}
-		sr.color = new Color (1.0f, 1.0f, 1.0f);
+		sr.color = Color.white;
 		settedLava = false;
 	}
 	

@@ -104,6 +104,7 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float PI = (float)Math.PI;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
