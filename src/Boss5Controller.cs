@@ -36,8 +36,7 @@ public class Boss5Controller : BossController {
             if (t.gameObject.activeSelf && t.GetComponent<RabbitController> ().IsAlive()) {
                 var dist = transform.position - t.transform.position;
                 if (dist.magnitude < minDist) {
-                    var d = transform.position - t.transform.position;
-                    minDist = d.magnitude;
+                    minDist = dist.magnitude;
                     added = counter;
                 }
             }

@@ -734,9 +734,9 @@ public class GameController : MonoBehaviour {
         treeFireSound.Stop();
         treeFire.SetActive(false);
         tornado.HideTornado();
-        foreach (Transform tremb in treeFire.transform)
+        foreach (Transform fire in treeFire.transform)
         {
-            tremb.gameObject.SetActive(false);
+            fire.gameObject.SetActive(false);
         }
         
         superTimeNeed = 28;

@@ -14,7 +14,7 @@ public class GrandDaughterController : MonoBehaviour {
 	private GameObject rabbit;
 	private GameController controller;
 
-	private PlayerInfo pi;
+	private PlayerInfo playerInfo;
 	public AudioSource emma_voice;
 	public int shotsCnt = 0;
 	private float reloadTimer = 0;
@@ -36,7 +36,7 @@ public class GrandDaughterController : MonoBehaviour {
 
 	private bool hypnosed = false;
 
-	private float mixXx = -4;
+	private float minX = -4;
 
 	private bool isFirstShot = true;
 
@@ -56,7 +56,7 @@ public class GrandDaughterController : MonoBehaviour {
 			bullets[i].SetActive (false);
 		}
 		controller = Camera.main.GetComponent<GameController> ();
-		pi = Camera.main.GetComponent<PlayerInfo> ();
+		playerInfo = Camera.main.GetComponent<PlayerInfo> ();
 		shotsCnt = 0;
 	}
 	
@@ -125,7 +125,7 @@ public class GrandDaughterController : MonoBehaviour {
 				else {
 					Shot (findClosestRabbit ());
 					// For example, a speed of 2 gives 0.5 s between shots.
-					reloadTimer = 1 / pi.getVSpeed ();
+					reloadTimer = 1 / playerInfo.getVSpeed ();
 				}
 			}
 		} else {
@@ -140,7 +140,7 @@ public class GrandDaughterController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// "Closest" means the smallest x that is still greater than mixXx and within range of
+	/// "Closest" means the smallest x that is still greater than minX and within range of
 	/// startPoint. Starting r at 100 ignores rabbits with x of 100 or more.
 	/// </summary>
 	Vector3 findClosestRabbit()
@@ -152,8 +152,8 @@ public class GrandDaughterController : MonoBehaviour {
 		foreach (Transform item in spawner.transform) {
 			if (item.gameObject.activeSelf) {
 				if (item.transform.position.x < r) {
-					if (item.transform.position.x > mixXx) {
-						if ((startPoint.transform.position - item.transform.position).magnitude < pi.getVRadius ()) {
+					if (item.transform.position.x > minX) {
+						if ((startPoint.transform.position - item.transform.position).magnitude < playerInfo.getVRadius ()) {
 							if (item.GetComponent<RabbitController> ().IsAlive ()) {
 								r = item.transform.position.x;
 								s = curr;
@@ -172,14 +172,14 @@ public class GrandDaughterController : MonoBehaviour {
 			return new Vector3 (pos.x, pos.y, 0);
 		} else {
 			rabbit = null;
-			// x = -100 is below mixXx, so Shot returns without firing.
+			// x = -100 is below minX, so Shot returns without firing.
 			return new Vector3 (-100, 0, 0);
 		}
 	}
 
 	public void Shot(Vector3 target)
 	{
-		if (target.x < mixXx)
+		if (target.x < minX)
 			return;
 		
 		// The first real shot opens the Emma hint, which pauses the game.

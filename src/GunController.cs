@@ -60,12 +60,12 @@ public class GunController : MonoBehaviour
 		if (target.x < -5)
 			return;
 
-		bool DOF = false;
-		// Central targets below -2.3 or above 3.5 are flagged DOF. Low ones move 1 lower, and
+		bool isMissing = false;
+		// Central targets below -2.3 or above 3.5 are flagged as misses. Low ones move 1 lower, and
 		// those past ±3 move 2 towards the centre, so (4,-3) becomes (2,-4).
 		if (target.x < 5 && target.x > -5 && (target.y < -2.3f || target.y > 3.5f)) 
 		{
-			DOF = true;
+			isMissing = true;
 
 			if (target.y < -2.3f) {
 				target.y -= 1;
@@ -79,7 +79,7 @@ public class GunController : MonoBehaviour
 			}
 		} else 
 		{
-			DOF = false;
+			isMissing = false;
 			// Any shot into the main field hides the hint.
 			controller.HideHint ();
 		}
@@ -113,7 +113,7 @@ public class GunController : MonoBehaviour
 		irons [t].transform.position = startPoint.transform.position;
 		irons [t].SetActive (true);
 
-		irons [t].GetComponent<IronController>().Shot (startPoint.transform.position, target, s_max, controller.playerInfo.getDamageWithDoubleKill(isCrit), controller.playerInfo.getAirspeed(), controller.playerInfo.getSquare(), spawner, DOF);
+		irons [t].GetComponent<IronController>().Shot (startPoint.transform.position, target, s_max, controller.playerInfo.getDamageWithDoubleKill(isCrit), controller.playerInfo.getAirspeed(), controller.playerInfo.getSquare(), spawner, isMissing);
 
 		GetComponent<Animator>().Play ("GunShot");
 		GetComponent<Animator> ().SetTime (0);

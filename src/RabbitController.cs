@@ -49,13 +49,13 @@ public class RabbitController : MonoBehaviour
                 pos = transform.position + new Vector3(-speed, speedY, 0);
                 // Sorting key from height: y = 1.23 gives -12, so a lower y gives a higher sorting
                 // order.
-                int oder = -(int)Mathf.Round(pos.y * 10);
+                int order = -(int)Mathf.Round(pos.y * 10);
                 //set order for all children
                 foreach (Transform child in transform)
                 {
                     if (child.GetComponent<OrderLayer>() != null)
                     {
-                        child.GetComponent<OrderLayer>().SetOrder(oder);
+                        child.GetComponent<OrderLayer>().SetOrder(order);
                     }
                     else
                     {
@@ -63,7 +63,7 @@ public class RabbitController : MonoBehaviour
                         {
                             if (child2.GetComponent<OrderLayer>() != null)
                             {
-                                child2.GetComponent<OrderLayer>().SetOrder(oder);
+                                child2.GetComponent<OrderLayer>().SetOrder(order);
                             }
                         }
                     }
@@ -135,7 +135,7 @@ public class RabbitController : MonoBehaviour
         GetComponent<Animator>().Play("RabbitIdle");
         isDied = false;
         isDoubled = false;
-        int oder = -(int)Mathf.Round((_tY) * 10);
+        int order = -(int)Mathf.Round((_tY) * 10);
 
         //set order for all children
         foreach (Transform child in transform)
@@ -145,7 +145,7 @@ public class RabbitController : MonoBehaviour
             if (child.childCount == 0)
             {
                 child.GetComponent<OrderLayer>().SetLife(0);
-                child.GetComponent<OrderLayer>().SetOrder(oder);
+                child.GetComponent<OrderLayer>().SetOrder(order);
                 child.GetComponent<SpriteRenderer>().color = Color.white;
             }
             else
@@ -155,7 +155,7 @@ public class RabbitController : MonoBehaviour
                     if (child2.GetComponent<OrderLayer>() != null)
                     {
                         child2.GetComponent<OrderLayer>().SetLife(0);
-                        child2.GetComponent<OrderLayer>().SetOrder(oder);
+                        child2.GetComponent<OrderLayer>().SetOrder(order);
                         child2.GetComponent<SpriteRenderer>().color = Color.white;
                     }
                 }

@@ -13,7 +13,7 @@ public class ScreenController : MonoBehaviour {
     }
 
     public void FadeOut() {
-        gameObject.GetComponent<Canvas>().enabled=false;;
+        gameObject.GetComponent<Canvas>().enabled=false;
     }
 
     public void FadeIn() {

@@ -9,7 +9,7 @@ public class SuperLine : MonoBehaviour {
 	public GameObject top;
 	public RectTransform blink;
 	private float width;
-	private float pp = 0.0f;
+	private float progress = 0.0f;
 	private float bpos; 
 	private float step;
 	private float rstep = 2;
@@ -40,11 +40,11 @@ public class SuperLine : MonoBehaviour {
 	}
 
 	public void setProgress(float p) {
-		pp = p;
+		progress = p;
 		top.GetComponent<Image> ().fillAmount = p;
 		// fired stays true until Fire is called, so repeated full-progress calls do not restart
 		// the pulse.
-		if (pp >= 1 && !fired) {
+		if (progress >= 1 && !fired) {
 			scale = 1.3f;
 		}
 	}
