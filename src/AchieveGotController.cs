@@ -56,7 +56,7 @@ public class AchieveGotController : MonoBehaviour {
 
 	public void Show(string name) {
 	
-		AchievesScreenController.AchieveInfo info = controller.getAchive (name);
+		AchievesScreenController.AchieveInfo info = controller.getAchieve (name);
 
 		// An unknown name produces no popup, sound or analytics event.
 		if (info != null) {		

@@ -143,7 +143,7 @@ public AchieveInfo[][] achieves;
     /// fills in its flat index. It returns null if the name is unknown, already unlocked, or
     /// achieves is not yet built.
     /// </summary>
-    public AchieveInfo getAchive(string name) {
+    public AchieveInfo getAchieve(string name) {
         int index = 0;
         if(achieves != null) {
             for(int i=0;i<achieves.Length;i++) {
@@ -211,7 +211,7 @@ public AchieveInfo[][] achieves;
     /// </summary>
     void updateButtons() {
         int maxIndex = -1;
-        Vector2 maxAchive = Vector3.zero;
+        Vector2 maxAchieve = Vector3.zero;
         int index = 0;
         for(int i=0; i<achieves.Length; i++) {
             for(int j=0; j<achieves[i].Length; j++) {
@@ -229,7 +229,7 @@ public AchieveInfo[][] achieves;
                         // nothing is unlocked, info falls back to cell (0,0).
                         if(j > maxIndex) {
                             maxIndex = j;
-                            maxAchive = new Vector2(i, j);
+                            maxAchieve = new Vector2(i, j);
                         }
                     } else {
                         cb.normalColor = gray;
@@ -253,7 +253,7 @@ public AchieveInfo[][] achieves;
 				}
             }
         }
-        showInfo((int)maxAchive.x, (int)maxAchive.y);
+        showInfo((int)maxAchieve.x, (int)maxAchieve.y);
     }
 
     void showInfo(int i, int j) {

@@ -845,7 +845,7 @@ public class GameController : MonoBehaviour {
         UpgradeScreen.GetComponent<ScreenController>().FadeIn();
         UpgradeScreen.GetComponent<UpgradeScreenController>().Enable();
 
-        hintNew.UpgdareClicked();
+        hintNew.UpgradeClicked();
     }
 
 

@@ -25,7 +25,7 @@ public class GrandDaughterController : MonoBehaviour {
 	public GameObject gun;
 	public GameObject gun2;
 
-	private float laugthTimer = 0;
+	private float laughTimer = 0;
 
 	public Transform emmyBody;
 
@@ -90,16 +90,16 @@ public class GrandDaughterController : MonoBehaviour {
 		}
 
 		if (controller.dontShowHint && controller.isStarted && !controller.isPaused) {
-			if (laugthTimer <= 0) {
+			if (laughTimer <= 0) {
 				// Integer range, so the delay is 5 to 9 seconds.
-				laugthTimer = UnityEngine.Random.Range (5, 10);
+				laughTimer = UnityEngine.Random.Range (5, 10);
 				if (!hypnosed) {
 					GetComponent<Animator> ().Play ("EmmyLaught");
 					GetComponent<Animator> ().SetTime (0);
 					emma_voice.Play ();
 				}
 			} else {
-				laugthTimer -= Time.deltaTime;
+				laughTimer -= Time.deltaTime;
 			}
 
 

@@ -92,7 +92,7 @@ public class HintController : MonoBehaviour {
 
 			img.anchoredPosition = new Vector2 (Screen.width * t_a.x, Screen.height * t_a.y);
 
-			// The upgrade tutorial advances 1 → MenuClicked → 2 → UpgdareClicked → 0. Each step
+			// The upgrade tutorial advances 1 → MenuClicked → 2 → UpgradeClicked → 0. Each step
 			// runs only if the previous one set waitFor.
 			waitFor = 1;
 			canClose = false;
@@ -124,7 +124,7 @@ public class HintController : MonoBehaviour {
 		}
 	}
 
-	public void UpgdareClicked()
+	public void UpgradeClicked()
 	{
 		if (waitFor == 2) {
 			this.gameObject.SetActive (true);
